@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Missile that starts still and speeds up every frame it is active.
+/// </summary>
+public class Controller_FontMissileObstacle : BaseConterller_ObjcetMovement
+{
+    [Header("速度的增加量")]
+    [SerializeField]
+    private float acceleration;//加速度
+
+    protected override void OnEnable()
+    {
+        base.OnEnable();
+
+        //初始速度归0
+        moveSpeed = 0f;
+    }
+
+    protected override void Update()
+    {
+        base.Update();
+
+        IncreasedSpeedValue();
+    }
+
+    //越来越快的增减
+    private void IncreasedSpeedValue()
+    {
+        //初始状态
+        if (!MonoSingleton<GameManager>.GetInstance().controller_Player.playerSkills.isTriggerSkill_BasketBallSkill)
+        {
+            // The global-speed part is added per frame without deltaTime, so it speeds up faster
+            // at higher frame rates.
+            moveSpeed += MonoSingleton<GameManager>.GetInstance().speed_GlobalSpeed * 0.01f + acceleration * Time.deltaTime;
+        }
+
+        //触发了篮球技能
+        if(MonoSingleton<GameManager>.GetInstance().controller_Player.playerSkills.isTriggerSkill_BasketBallSkill)
+        {
+            // Sprint scales only the acceleration part, not the global-speed part.
+            moveSpeed += MonoSingleton<GameManager>.GetInstance().speed_GlobalSpeed * 0.01f + acceleration * Time.deltaTime* MonoSingleton<GameManager>.GetInstance().controller_Player.playerSkills.speed_Sprint;
+        }
+    }
+}
