@@ -67,7 +67,7 @@ public class Controller_Background : MonoBehaviour
             swichScene_ScorePoint += initialValue_Score;
 
             //更改全局的状态
-            if (backgroundType == BackgroundType.room)
+            if (backgroundType == BackgroundType.Outdoor)
             {
                 MonoSingleton<GameManager>.GetInstance().isOnOutdoor = true;
             }
@@ -96,7 +96,7 @@ public class Controller_Background : MonoBehaviour
             swichScene_ScorePoint += initialValue_Score;
 
             //更改全局的状态
-            if (backgroundType == BackgroundType.room)
+            if (backgroundType == BackgroundType.Outdoor)
             {
                 MonoSingleton<GameManager>.GetInstance().isOnOutdoor = false;
             }

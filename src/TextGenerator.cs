@@ -19,8 +19,8 @@ public class TextGenerator : MonoBehaviour
 
     void OnEnable()
     {
-        GenerateTextObjects();
         fontMissileColor_Show = fontMissileColors[Random.Range(0, fontMissileColors.Length)];
+        GenerateTextObjects();
     }
 
     void OnDisable()
