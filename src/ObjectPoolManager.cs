@@ -24,6 +24,7 @@ public static class ObjectPoolManager
         {
             // A new instance is placed before its OnEnable runs
             GameObject created = Object.Instantiate(prefab, position, Quaternion.identity);
+            created.SetActive(true);
             pool.Add(created);
             return created;
         }
