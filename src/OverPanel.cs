@@ -10,11 +10,8 @@ public class OverPanel : MonoBehaviour
 
     private void Awake()
     {
-        text_Score = GetComponent<TextMeshPro>();
-        if (text_Score == null)
-        {
-            text_Score = gameObject.AddComponent<TextMeshPro>();
-        }
+        // UIManager makes the panel's object, so its text comes with the panel
+        text_Score = gameObject.AddComponent<TextMeshPro>();
     }
 
     private void OnEnable()

@@ -30,7 +30,6 @@ namespace UnityEngine
                 return length > 1e-5f ? this * (1f / length) : new Vector3(0, 0, 0);
             }
         }
-        public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
     public struct Quaternion
