@@ -26,6 +26,8 @@ public class UIManager : SingletonBase<UIManager>
         if (panels.TryGetValue(panelName, out var shown))
         {
             panel = (T)shown;
+            // Off, then on: a panel that is still shown runs its OnEnable afresh
+            panel.gameObject.SetActive(false);
             panel.gameObject.SetActive(true);
         }
         else

@@ -232,6 +232,14 @@ public class JobTests
         Assert.Equal("Top", panel.transform.parent.name);
         Assert.Contains("42", panel.GetComponent<TextMeshPro>().text);
         Assert.Equal(5, scene.player.playerStats.Hp);
+
+        // A second game over shows its own score on the panel that is still shown
+        scene.gameManager.score = 77;
+        scene.player.playerStats.isInvincibleTime = false;
+        scene.player.playerStats.Hp = 1;
+        ObjectPoolManager.Release(scene.missile, PlayerPosition(scene));
+        Host.Step(123);
+        Assert.Contains("77", panel.GetComponent<TextMeshPro>().text);
     }
 
     [Fact]
