@@ -128,15 +128,13 @@ public class Controller_Background : MonoBehaviour
         //初始状态
         if (!MonoSingleton<GameManager>.GetInstance().controller_Player.playerSkills.isTriggerSkill_BasketBallSkill)
         {
-            // Translate treats the y and z arguments as offsets, so any non-zero y or z also
-            // shifts the background each frame.
-            transform.Translate(-movespeed * MonoSingleton<GameManager>.GetInstance().speed_GlobalSpeed * Time.deltaTime, transform.position.y, transform.position.z);
+            transform.Translate(-movespeed * MonoSingleton<GameManager>.GetInstance().speed_GlobalSpeed * Time.deltaTime, 0, 0);
         }
 
         //触发了篮球技能
         if (MonoSingleton<GameManager>.GetInstance().controller_Player.playerSkills.isTriggerSkill_BasketBallSkill)
         {
-            transform.Translate(-movespeed * MonoSingleton<GameManager>.GetInstance().controller_Player.playerSkills.speed_Sprint * MonoSingleton<GameManager>.GetInstance().speed_GlobalSpeed * Time.deltaTime, transform.position.y, transform.position.z);
+            transform.Translate(-movespeed * MonoSingleton<GameManager>.GetInstance().controller_Player.playerSkills.speed_Sprint * MonoSingleton<GameManager>.GetInstance().speed_GlobalSpeed * Time.deltaTime, 0, 0);
         }
     }
 

@@ -30,16 +30,15 @@ public class Controller_FontMissileObstacle : BaseConterller_ObjcetMovement
         //初始状态
         if (!MonoSingleton<GameManager>.GetInstance().controller_Player.playerSkills.isTriggerSkill_BasketBallSkill)
         {
-            // The global-speed part is added per frame without deltaTime, so it speeds up faster
-            // at higher frame rates.
-            moveSpeed += MonoSingleton<GameManager>.GetInstance().speed_GlobalSpeed * 0.01f + acceleration * Time.deltaTime;
+            // Both parts grow per second, so the speed-up is the same at any frame rate.
+            moveSpeed += MonoSingleton<GameManager>.GetInstance().speed_GlobalSpeed * 0.6f * Time.deltaTime + acceleration * Time.deltaTime;
         }
 
         //触发了篮球技能
         if(MonoSingleton<GameManager>.GetInstance().controller_Player.playerSkills.isTriggerSkill_BasketBallSkill)
         {
             // Sprint scales only the acceleration part, not the global-speed part.
-            moveSpeed += MonoSingleton<GameManager>.GetInstance().speed_GlobalSpeed * 0.01f + acceleration * Time.deltaTime* MonoSingleton<GameManager>.GetInstance().controller_Player.playerSkills.speed_Sprint;
+            moveSpeed += MonoSingleton<GameManager>.GetInstance().speed_GlobalSpeed * 0.6f * Time.deltaTime + acceleration * Time.deltaTime* MonoSingleton<GameManager>.GetInstance().controller_Player.playerSkills.speed_Sprint;
         }
     }
 }

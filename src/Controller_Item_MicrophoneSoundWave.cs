@@ -53,7 +53,7 @@ public class Controller_Item_MicrophoneSoundWave : MonoBehaviour
                 float lagenValue = controller_Player.playerSkills.lagenSpeed * Time.deltaTime;
 
                 //放大对象包括 - (X轴，Y轴)
-                transform.localScale += new Vector3(lagenValue, lagenValue, 1);
+                transform.localScale += new Vector3(lagenValue, lagenValue, 0);
             }
 
             //触发大招
@@ -63,7 +63,7 @@ public class Controller_Item_MicrophoneSoundWave : MonoBehaviour
                 float lagenValue = controller_Player.playerSkills.lagenSpeed * 2 * Time.deltaTime;
 
                 //放大对象包括 - (X轴，Y轴)
-                transform.localScale += new Vector3(lagenValue, lagenValue, 1);
+                transform.localScale += new Vector3(lagenValue, lagenValue, 0);
             }
         }
 

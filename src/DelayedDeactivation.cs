@@ -6,7 +6,7 @@ class DelayedDeactivation : MonoBehaviour
     [SerializeField]
     private float waitTime;
     private float timekeeping;
-    void Start()
+    void OnEnable()
     {
         timekeeping = 0f;
     }
@@ -15,8 +15,7 @@ class DelayedDeactivation : MonoBehaviour
     void Update()
     {
 
-        // The counter resets when the object hides, so every new enable waits the full waitTime
-        // again.
+        // The counter restarts at each enable, so every enable waits the full waitTime.
         timekeeping += Time.deltaTime;
 
         if (timekeeping >= waitTime)

@@ -14,7 +14,7 @@ public class SpawnPositionManager : MonoBehaviour
     public Vector3 GetRandomSpawnPosition()
     {
         // Rerolls until the snapped Y differs from the previous call, so two spawns in a row never
-        // share a height.
+        // share a height, where the points leave room for more than one even height.
         float spawnY;
 
         // 计算 Y 轴上的随机生成位置，并确保与上次生成的位置不同
@@ -24,7 +24,7 @@ public class SpawnPositionManager : MonoBehaviour
             // Snaps down to an even value, e.g. 5.3 becomes 4.
             spawnY = Mathf.Floor(spawnY / 2f) * 2f;
         }
-        while (Mathf.Approximately(spawnY, lastSpawnY));
+        while (Mathf.Approximately(spawnY, lastSpawnY) && Mathf.Ceil(spawnPoint_Top.position.y / 2f) - Mathf.Floor(spawnPoint_Bottom.position.y / 2f) > 1);
 
         lastSpawnY = spawnY; // 记录这次生成的 Y 值
 

@@ -199,6 +199,13 @@ public class JobTests
         Assert.Contains(letters[0].color, colours);
         Assert.All(letters, l => Assert.Equal(letters[0].color, l.color));
 
+        // A missile gains the same speed in a second at 60 and at 30 frames a second
+        var moving = ObjectPoolManager.Release(scene.missile, new Vector3(20, 2, 0)).GetComponent<Controller_FontMissileObstacle>();
+        Host.Step(60);
+        var atSixty = (float)moving.Get("moveSpeed");
+        Host.Step(30, 1f / 30);
+        Assert.Equal(atSixty, (float)moving.Get("moveSpeed") - atSixty, 3);
+
         missile.transform.position = PlayerPosition(scene);
         Host.Step();
         Assert.False(missile.activeSelf);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -37,6 +38,13 @@ public class RuleTests
             Assert.NotEqual(last, position.y);
             last = position.y;
         }
+
+        // Points with room for one even height only give it again
+        ((Transform)positions.Get("spawnPoint_Top")).position = new Vector3(12, 1, 0);
+        ((Transform)positions.Get("spawnPoint_Bottom")).position = new Vector3(12, 0, 0);
+        var twice = Task.Run(() => new[] { positions.GetRandomSpawnPosition().y, positions.GetRandomSpawnPosition().y });
+        Assert.True(twice.Wait(5000));
+        Assert.Equal(new[] { 0f, 0f }, twice.Result);
     }
 
     [Fact]
