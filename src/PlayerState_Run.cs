@@ -23,9 +23,9 @@ public class PlayerState_Run : PlayerState
             stateMachine.SwitchState(typeof(PlayerState_Hit));
 
         }
-        // Stamina gains increasedPhysicalValue every frame, so the rate depends on frame rate. No
-        // cap is applied here.
-        player.playerStats.StrengValue += increasedPhysicalValue;
+        // Stamina gains increasedPhysicalValue every 1/60 s, at any frame rate. No cap is applied
+        // here.
+        player.playerStats.StrengValue += increasedPhysicalValue * 60f * Time.deltaTime;
         if (player.playerStats.Hp <= 0 && !player.playerSkills.isTriggerSkill_CTRL)
         {
             stateMachine.SwitchState(typeof(PlayerState_Hit));

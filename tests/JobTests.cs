@@ -41,6 +41,14 @@ public class JobTests
         float stamina = scene.player.playerStats.StrengValue;
         Host.Step(10);
         Assert.True(scene.player.playerStats.StrengValue > stamina);
+
+        // A second of running refills as much at 30 as at 60 frames a second
+        scene.player.playerStats.StrengValue = 0;
+        Host.Step(60);
+        stamina = scene.player.playerStats.StrengValue;
+        scene.player.playerStats.StrengValue = 0;
+        Host.Step(30, 1f / 30);
+        Assert.Equal(stamina, scene.player.playerStats.StrengValue, 3);
     }
 
     [Fact]
