@@ -13,6 +13,9 @@ public class PlayerState : ScriptableObject, IState
     //进入状态后经过的秒数
     protected float StateDuration => Time.time - stateStartTime;
 
+    //本帧没有技能或受击的切换，起飞不会把它替换掉
+    protected bool CanTakeOff => !player.playerSkills.isTriggerSkill_CTRL && !player.playerStats.beHit && player.playerStats.Hp > 0;
+
     public void Initialize(Controller_Player player, StateMachine_Player stateMachine)
     {
         this.player = player;

@@ -63,7 +63,7 @@ public class PlayerState_Fall : PlayerState
     {
         // Taking off needs stamina above zero and a touch that begins this frame. Run asks for at
         // least 1 instead.
-        if (Input.touchCount > 0 && (Input.GetTouch(0).phase == TouchPhase.Began) && player.playerStats.StrengValue > 0 && !player.playerSkills.isTriggerSkill_CTRL && !player.playerStats.beHit && player.playerStats.Hp > 0)
+        if (Input.touchCount > 0 && (Input.GetTouch(0).phase == TouchPhase.Began) && player.playerStats.StrengValue > 0 && CanTakeOff)
         {
             stateMachine.SwitchState(typeof(PlayerState_Fly_Normal));
         }
@@ -72,7 +72,7 @@ public class PlayerState_Fall : PlayerState
     private void HandleDesktopInput()
     {
         // Holding space counts, so flight resumes as soon as stamina rises above zero.
-        if (Input.GetKey(KeyCode.Space) && player.playerStats.StrengValue > 0 && !player.playerSkills.isTriggerSkill_CTRL && !player.playerStats.beHit && player.playerStats.Hp > 0)
+        if (Input.GetKey(KeyCode.Space) && player.playerStats.StrengValue > 0 && CanTakeOff)
         {
             stateMachine.SwitchState(typeof(PlayerState_Fly_Normal));
         }

@@ -54,7 +54,7 @@ public class PlayerState_Run : PlayerState
     private void HandleMobileInput()
     {
         // Taking off from the ground needs at least 1 stamina.
-        if (Input.touchCount > 0 && (Input.GetTouch(0).phase == TouchPhase.Began) && player.playerStats.StrengValue >= 1 && !player.playerSkills.isTriggerSkill_CTRL && !player.playerStats.beHit && player.playerStats.Hp > 0)
+        if (Input.touchCount > 0 && (Input.GetTouch(0).phase == TouchPhase.Began) && player.playerStats.StrengValue >= 1 && CanTakeOff)
         {
             stateMachine.SwitchState(typeof(PlayerState_Fly_Normal));
         }
@@ -62,7 +62,7 @@ public class PlayerState_Run : PlayerState
 
     private void HandleDesktopInput()
     {
-        if (Input.GetKey(KeyCode.Space) && player.playerStats.StrengValue >= 1 && !player.playerSkills.isTriggerSkill_CTRL && !player.playerStats.beHit && player.playerStats.Hp > 0)
+        if (Input.GetKey(KeyCode.Space) && player.playerStats.StrengValue >= 1 && CanTakeOff)
         {
             stateMachine.SwitchState(typeof(PlayerState_Fly_Normal));
         }
