@@ -1,10 +1,3 @@
-using System;
-using UnityEngine;
-using Random = UnityEngine.Random;
-using UnityEngine.SceneManagement;
-using Spine.Unity;
-using TMPro;
-
 /// <summary>
 /// Declared order gives little the value zero; code comparing sizes numerically depends on this
 /// ordering.
