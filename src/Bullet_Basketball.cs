@@ -34,6 +34,6 @@ public class Bullet_Basketball : MonoBehaviour
     {
         // Runs per physics step without deltaTime, so the spin rate follows the fixed timestep,
         // not the frame rate.
-        transform.Rotate(0, 0, 1 * rotationSpeed);
+        transform.Rotate(0, 0, rotationSpeed);
     }
 }

@@ -173,8 +173,7 @@ public class PlayerShooting
             // Every egg in the volley comes from the same point and plays its own shot sound.
             for (int i = 0; i < shootingEggCount; i++)
             {
-                Vector3 _spawnPosition_Bullet = new Vector3(spawnPosition_Bullet.position.x, spawnPosition_Bullet.position.y, spawnPosition_Bullet.position.z);
-                ObjectPoolManager.Release(object_Egg, _spawnPosition_Bullet);
+                ObjectPoolManager.Release(object_Egg, spawnPosition_Bullet.position);
 
                 AudioManager.Instance.PlayRandomSFX(sfx_shoot);
                 shootingTime = 0;//计时器清零
@@ -410,7 +409,7 @@ public class PlayerSkills
     public void Skill_CTRL(GameObject kun, PlayerAudio playerAudio, Transform transform)
     {
         //如果四个条件都满足，则启动大招
-        if (GetEnhanced_C && GetEnhanced_T && GetEnhanced_R & GetEnhanced_L)
+        if (GetEnhanced_C && GetEnhanced_T && GetEnhanced_R && GetEnhanced_L)
         {
             //大招启动
             isTriggerSkill_CTRL = true;

@@ -1,7 +1,6 @@
 using UnityEngine;
 
-public 
-class DelayedDeactivation : MonoBehaviour
+public class DelayedDeactivation : MonoBehaviour
 {
     [SerializeField]
     private float waitTime;

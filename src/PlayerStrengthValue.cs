@@ -1,8 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public 
-class PlayerStrengthValue : MonoBehaviour
+public class PlayerStrengthValue : MonoBehaviour
 {
     [SerializeField]
     private Image icon_StrengthValue;
@@ -21,6 +20,6 @@ class PlayerStrengthValue : MonoBehaviour
         currentStrengthValue = MonoSingleton<GameManager>.GetInstance().controller_Player.playerStats.StrengValue;
         // The bar eases toward stamina divided by the max at decreaseBuffer per second; 50 of 100
         // targets 0.5. A max of 0 makes the target infinite or NaN.
-        icon_StrengthValue.fillAmount = Mathf.Lerp(icon_StrengthValue.fillAmount, currentStrengthValue / maxStrengthValue, decreaseBuffer * Time.deltaTime); ;
+        icon_StrengthValue.fillAmount = Mathf.Lerp(icon_StrengthValue.fillAmount, currentStrengthValue / maxStrengthValue, decreaseBuffer * Time.deltaTime);
     }
 }

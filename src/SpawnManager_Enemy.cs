@@ -47,8 +47,7 @@ public class SpawnManager_Enemy : MonoBehaviour
         {
             for (int i = 0; i < spawnCount; i++)
             {
-                Vector3 spawnPosition = spawnPoint.position;
-                ObjectPoolManager.Release(prefab_Xiaoheizi, spawnPosition);
+                ObjectPoolManager.Release(prefab_Xiaoheizi, spawnPoint.position);
                 _spawnTimeCD = 0f;
             }
         }

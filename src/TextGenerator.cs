@@ -41,8 +41,7 @@ public class TextGenerator : MonoBehaviour
             var tempText = singleCharacter.GetComponent<TMPro.TextMeshPro>();
             tempText.text = curStr[i].ToString();
             tempText.color = fontMissileColor_Show;
-            float offset = fontSpacing;
-            singleCharacter.transform.position = new Vector3(transform.position.x + i * offset, transform.position.y, 0);
+            singleCharacter.transform.position = new Vector3(transform.position.x + i * fontSpacing, transform.position.y, 0);
         }
     }
 
