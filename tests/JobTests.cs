@@ -28,7 +28,7 @@ public class JobTests
     static bool Played(AudioSource source, string clip) => source.played.Any(p => p.clip.name == clip);
 
     [Fact]
-    public void J1_StartRun_PlayerFallsLandsAndRuns()
+    public void StartRun_PlayerFallsLandsAndRuns()
     {
         var scene = Quiet();
         Host.Step(10);
@@ -52,7 +52,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_FlyAndShoot_SpaceFliesDropsEggsAndCostsStamina()
+    public void FlyAndShoot_SpaceFliesDropsEggsAndCostsStamina()
     {
         var scene = Landed();
         scene.player.playerStats.StrengValue = 10;
@@ -79,7 +79,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_FlyAndShoot_TouchPathFliesUntilTheTouchEnds()
+    public void FlyAndShoot_TouchPathFliesUntilTheTouchEnds()
     {
         var scene = Landed();
         scene.player.playerStats.StrengValue = 10;
@@ -103,7 +103,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_ScrollAndDifficulty_ObjectsScrollAndLevelsApply()
+    public void ScrollAndDifficulty_ObjectsScrollAndLevelsApply()
     {
         var scene = Quiet();
         Host.Step();
@@ -125,7 +125,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_Spawning_PoolReusesAndEnemiesWaitThreeSeconds()
+    public void Spawning_PoolReusesAndEnemiesWaitThreeSeconds()
     {
         var scene = Quiet();
         Host.Step();
@@ -147,7 +147,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_Coins_CoinsScoreAndGroupsComeBackWhole()
+    public void Coins_CoinsScoreAndGroupsComeBackWhole()
     {
         var scene = Quiet();
         Host.Step();
@@ -174,7 +174,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_Enemies_EggScoresOnceAndEnemyHurtsPlayer()
+    public void Enemies_EggScoresOnceAndEnemyHurtsPlayer()
     {
         var scene = Landed();
         var enemy = ObjectPoolManager.Release(scene.enemy, new Vector3(5, -3.5f, 0));
@@ -196,7 +196,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_Missiles_MissileHurtsAndTextMissileIsOneColour()
+    public void Missiles_MissileHurtsAndTextMissileIsOneColour()
     {
         var scene = Landed();
         var missile = ObjectPoolManager.Release(scene.missile, new Vector3(8, 2, 0));
@@ -222,7 +222,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_HitAndGameOver_HitReturnsToFallAndDeathShowsThePanel()
+    public void HitAndGameOver_HitReturnsToFallAndDeathShowsThePanel()
     {
         var scene = Landed();
         ObjectPoolManager.Release(scene.missile, PlayerPosition(scene));
@@ -258,7 +258,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_Hud_HeartsBarAndLetterIcons()
+    public void Hud_HeartsBarAndLetterIcons()
     {
         var scene = Quiet();
         Host.Step();
@@ -279,7 +279,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_Attract_EggsHomeInOnThePlayer()
+    public void Attract_EggsHomeInOnThePlayer()
     {
         var scene = Landed();
         var coin = ObjectPoolManager.Release(scene.coin, new Vector3(5, 3, 0));
@@ -292,7 +292,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_BasketballSprint_FasterWorldBasketballsAndNoDamage()
+    public void BasketballSprint_FasterWorldBasketballsAndNoDamage()
     {
         var scene = Landed();
         ObjectPoolManager.Release(scene.props["Basketball"], PlayerPosition(scene));
@@ -318,7 +318,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_Microphone_WaveGrowsAndTurnsThreatsIntoEggs()
+    public void Microphone_WaveGrowsAndTurnsThreatsIntoEggs()
     {
         var scene = Landed();
         ObjectPoolManager.Release(scene.props["Microphone"], PlayerPosition(scene));
@@ -339,7 +339,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_Overalls_AddOneHpUpToTheMax()
+    public void Overalls_AddOneHpUpToTheMax()
     {
         var scene = Landed();
         ObjectPoolManager.Release(scene.props["Overalls"], PlayerPosition(scene));
@@ -353,7 +353,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_Ultimate_AllSkillsThenEverythingRestored()
+    public void Ultimate_AllSkillsThenEverythingRestored()
     {
         var scene = Landed();
         var skills = scene.player.playerSkills;
@@ -387,7 +387,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_Backgrounds_ThresholdsSwitchOutdoorAndBack()
+    public void Backgrounds_ThresholdsSwitchOutdoorAndBack()
     {
         var scene = Quiet();
         var picture = scene.indoor.transform.GetChild(0).GetComponent<SpriteRenderer>().material;
@@ -413,7 +413,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_Audio_RandomPickAndSeparateVolumes()
+    public void Audio_RandomPickAndSeparateVolumes()
     {
         var scene = Quiet();
         var audio = scene.audioManager;
